@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.UDP;
 
 /// <summary>
 /// Persistent singleton that creates and owns every manager component on its own GameObject.
@@ -18,6 +19,14 @@ public class GameManager : MonoBehaviour
     /// 角色选择
     /// </summary>
     public RoleMgr RoleMgr
+    {
+        get;
+        private set;
+    }
+    /// <summary>
+    /// 角色选择展示
+    /// </summary>
+    public ChoiceRoleMgr ChoiceRoleMgr
     {
         get;
         private set;
@@ -96,6 +105,7 @@ public class GameManager : MonoBehaviour
         Instance.SceneMgr.StartLoadRoleScene();
         // On handheld platforms Unity pauses while this movie plays.
         Handheld.PlayFullScreenMovie("Start.mp4", Color.black, FullScreenMovieControlMode.Hidden);
+        StoreService.Initialize(new InitListener());
         this.ScoreMgr = gameObject.AddComponent<ScoreMgr>();
         this.ScoreMgr.Inst();
         this.BookMgr = gameObject.AddComponent<BookMgr>();
@@ -131,6 +141,9 @@ public class GameManager : MonoBehaviour
     {
         this.RoleMgr = gameObject.AddComponent<RoleMgr>();
         this.RoleMgr.Inst();
+        this.ChoiceRoleMgr = gameObject.AddComponent<ChoiceRoleMgr>();
+        this.ChoiceRoleMgr.Inst();
+        this.ChoiceRoleMgr.BuildShowChoice();
     }
     private void InstUI()
     {
@@ -139,6 +152,7 @@ public class GameManager : MonoBehaviour
         this.UIMgr.OpenUI("ChoiceRoleUI",false,false);
         this.UIMgr.OpenUI("ScoreUI",false,false);
         this.UIMgr.OpenUI("BookUI",false,false);
+        this.UIMgr.OpenUI("AboutUI",false,false);
     }
     private void InstAudio()
     {
