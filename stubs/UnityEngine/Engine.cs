@@ -109,7 +109,7 @@ namespace UnityEngine
             foreach (var s in Live<AudioSource>().Where(s => s.isPlaying && !s.heard))
             {
                 s.heard = true;
-                Log($"[speaker] {s.gameObject.name} plays {s.clip?.name} at {s.volume}");
+                Log(FormattableString.Invariant($"[speaker] {s.gameObject.name} plays {s.clip?.name} at {s.volume}"));
             }
             foreach (var d in destroys.ToList().Where(d => d.due <= Time.time))
             {
