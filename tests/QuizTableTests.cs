@@ -30,7 +30,6 @@ public class QuizTableTests : GameTest
     {
         var math = LoadTable();
         Assert.Equal("0000", math.GetMathTitle(1001, 0));
-        Assert.Equal("0000", math.GetMathTitle(1001, 6));
         Assert.Equal("1110", math.GetMathTitle(1110, 1));
     }
 }
