@@ -82,7 +82,7 @@ namespace UnityEngine
         public static int touchCount => 0;
     }
 
-    public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
+    public enum FullScreenMovieControlMode { Hidden }
 
     /// <summary>The device: a movie is only written to the log.</summary>
     public static class Handheld
