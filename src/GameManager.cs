@@ -121,14 +121,10 @@ public class GameManager : MonoBehaviour
         // UI opens last, after the score, book, audio and quiz managers it may use.
         InstUI();
 
-        ScoreMgr _scoretemp =Instance.ScoreMgr;
-        _scoretemp._Score=_scoretemp._Score;
         // Raised after InstUI so the panels opened there exist when the loaded values are
         // announced.
         EventScore.RaiseScoreChange();
 
-        BookMgr temp =this.BookMgr;
-        temp._Book=temp._Book;
         EventBook.RaiseBookChange();
     }
 
