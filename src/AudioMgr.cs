@@ -86,15 +86,15 @@ public class AudioMgr : MonoBehaviour
     /// <summary>
     /// 播放声音
     /// </summary>
-    public  void PlayAudio(string acName,AudioSource Adios,float vol)
+    public  void PlayAudio(string acName,AudioSource audioSource,float vol)
     {
         // Unknown names are only logged and the source is left untouched.
         if (_Audios.ContainsKey(acName))
 		{
-            Adios.clip = _Audios[acName];
-			Adios.Play();
+            audioSource.clip = _Audios[acName];
+			audioSource.Play();
             // Setting volume after Play still applies at once.
-            Adios.volume=vol;
+            audioSource.volume=vol;
         }
 		else
 		{
@@ -106,12 +106,12 @@ public class AudioMgr : MonoBehaviour
 	/// <summary>
 	/// 停止声音
 	/// </summary>
-	public void StopAudio(string acName,AudioSource Adios)
+	public void StopAudio(string acName,AudioSource audioSource)
 	{
 		// The name is only checked for being known. The source stops whatever it is playing.
 		if (_Audios.ContainsKey(acName))
 		{
-			Adios.Stop();
+			audioSource.Stop();
 		}
 		else
 		{
