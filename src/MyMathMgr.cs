@@ -59,12 +59,12 @@ public class MyMathMgr : MonoBehaviour
 		int nRow = m_array.Length;
 		// The column count comes from the header row, and a shorter data row throws
 		// IndexOutOfRange.
-		int nczhs = m_array[0].Length;
+		int nCol = m_array[0].Length;
 		// 从第1行开始, 第0行为列名
 		for(int i=1; i<nRow; i++)
 		{
 			MultiMath m = new MultiMath();
-			for(int j=0; j<nczhs; j++)
+			for(int j=0; j<nCol; j++)
 			{
 				if(j == 0)
 				{
