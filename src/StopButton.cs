@@ -3,17 +3,17 @@ using UnityEngine.UI;
 
 public class StopButton : MonoBehaviour
 {
-    private Button _mAbout;
+    private Button _stopButton;
 
     private void Awake()
     {
-        _mAbout=GetComponent<Button>();
+        _stopButton=GetComponent<Button>();
     }
 
     void Start()
     {
         // Subscribed in Start because Awake fetches the Button first.
-        _mAbout.onClick.AddListener(OpenStopUI);
+        _stopButton.onClick.AddListener(OpenStopUI);
     }
 
     private void OpenStopUI()
