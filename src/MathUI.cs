@@ -18,9 +18,9 @@ public class MathUI : UIBase
     private GameObject _role;
     private string _rightanswer;
     /// <summary>
-    /// Not used in the code shown.
+    /// Not used.
     /// </summary>
-    private int _ringht;
+    private int _right;
     protected override void InstUI()
     {
         _title = transform.Find("Title_Text").GetComponent<Text>();
