@@ -106,8 +106,8 @@ public class MathUI : UIBase
                     // A wrong answer moves the runner 1.5 units back along z.
                     _role.transform.position = new Vector3(_role.transform.position.x,
                         _role.transform.position.y,_role.transform.position.z - 1.5f);
-                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", new Vector3(0, 0, 0));
-                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", new Vector3(0, 0, 0));
+                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
+                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
                     GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     // One book lost; nothing stops the count going below zero.
@@ -132,8 +132,8 @@ public class MathUI : UIBase
                     Time.timeScale = 1;
                     _role.transform.position = new Vector3(_role.transform.position.x,
                         _role.transform.position.y, _role.transform.position.z - 1.5f);
-                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", new Vector3(0, 0, 0));
-                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", new Vector3(0, 0, 0));
+                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
+                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
                     GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book - 1;
@@ -158,8 +158,8 @@ public class MathUI : UIBase
                     Time.timeScale = 1;
                     _role.transform.position = new Vector3(_role.transform.position.x,
                         _role.transform.position.y, _role.transform.position.z - 1.5f);
-                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", new Vector3(0, 0, 0));
-                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", new Vector3(0, 0, 0));
+                    GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
+                    GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
                     GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book - 1;
                     EventBook.RaiseBookChange();
