@@ -43,9 +43,8 @@ public class ChoiceRoleUI : UIBase
         GameManager.Instance.SceneMgr.SceneOK();
         GameManager.Instance.UIMgr.CloseUI("ChoiceRoleUI");
         GameManager.Instance.UIMgr.DestroyUI("AboutUI");
-        GameObject tempRole = GameManager.Instance._curRole;
         // The role is built from the selected prefab's name, so that name must be a RoleMgr key.
-        GameManager.Instance.RoleMgr.BuildRole(tempRole.name);
+        GameManager.Instance.RoleMgr.BuildRole(GameManager.Instance._curRole.name);
         GameManager.Instance.RoleMgr._curRole_p.SetRun();
         GameManager.Instance.AudioMgr.PlayAudio("GameStart_bgm", GameManager.Instance.AudioMgr._BgMusicAud_p, 0.6f);
     }

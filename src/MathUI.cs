@@ -73,8 +73,7 @@ public class MathUI : UIBase
     private void RandomID()
     {
         // Range with int arguments excludes the maximum, so ids run from 1001 to 1109.
-        int rd = UnityEngine.Random.Range(1001, 1110);
-        ShowMath(rd);
+        ShowMath(Random.Range(1001, 1110));
     }
 
     private void Update()
