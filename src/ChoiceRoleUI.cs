@@ -46,7 +46,7 @@ public class ChoiceRoleUI : UIBase
         // The role is built from the selected prefab's name, so that name must be a RoleMgr key.
         GameManager.Instance.RoleMgr.BuildRole(GameManager.Instance._curRole.name);
         GameManager.Instance.RoleMgr._curRole_p.SetRun();
-        GameManager.Instance.AudioMgr.PlayAudio("GameStart_bgm", GameManager.Instance.AudioMgr._BgMusicAud_p, 0.6f);
+        GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.GameStart_bgm, GameManager.Instance.AudioMgr._BgMusicAud_p, 0.6f);
     }
 
     protected override void Dispose()

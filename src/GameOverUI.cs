@@ -27,7 +27,7 @@ public class GameOverUI : UIBase
         GameManager.Instance.SceneMgr.StartLoadRoleScene();
         // Both scene loads start here, but the role scene activates on its own once loaded.
         GameManager.Instance.SceneMgr.StartLoadScene();
-        GameManager.Instance.AudioMgr.PlayAudio("choice_bgm", GameManager.Instance.AudioMgr._BgMusicAud_p, 0.3f);
+        GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.choice_bgm, GameManager.Instance.AudioMgr._BgMusicAud_p, 0.3f);
         GameManager.Instance.UIMgr.DestroyUI("GameOverUI");
         GameManager.Instance.UIMgr.DestroyUI("StopUI");
         // The running character is destroyed, so the next StartGame builds a new one.

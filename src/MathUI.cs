@@ -90,7 +90,7 @@ public class MathUI : UIBase
                 {
                     // Time is set back to normal speed whatever the answer.
                     Time.timeScale = 1;
-                    GameManager.Instance.AudioMgr.PlayAudio("Right", GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Right, GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
                     GameManager.Instance.EffectMgr.BuildEffect("RightEff", new Vector3(0,2,0));
                     // One book for a right answer, with the display refreshed through the event.
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book + 1;
@@ -107,7 +107,7 @@ public class MathUI : UIBase
                         _role.transform.position.y,_role.transform.position.z - 1.5f);
                     GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
                     GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
-                    GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Error, GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     // One book lost; nothing stops the count going below zero.
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book - 1;
@@ -119,7 +119,7 @@ public class MathUI : UIBase
                 if (_rightanswer == "b")
                 {
                     Time.timeScale = 1;
-                    GameManager.Instance.AudioMgr.PlayAudio("Right", GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Right, GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
                     GameManager.Instance.EffectMgr.BuildEffect("RightEff", new Vector3(0, 2, 0));
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book + 1;
@@ -133,7 +133,7 @@ public class MathUI : UIBase
                         _role.transform.position.y, _role.transform.position.z - 1.5f);
                     GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
                     GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
-                    GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Error, GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book - 1;
                     EventBook.RaiseBookChange();
@@ -145,7 +145,7 @@ public class MathUI : UIBase
                 if (_rightanswer == "c")
                 {
                     Time.timeScale = 1;
-                    GameManager.Instance.AudioMgr.PlayAudio("Right", GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Right, GameManager.Instance.AudioMgr._subAudioS_p, 0.4f);
                     GameManager.Instance.EffectMgr.BuildEffect("RightEff", new Vector3(0, 2, 0));
                     GameManager.Instance.UIMgr.DestroyUI("MathUI");
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book + 1;
@@ -159,7 +159,7 @@ public class MathUI : UIBase
                         _role.transform.position.y, _role.transform.position.z - 1.5f);
                     GameManager.Instance.EffectMgr.BuildEffect("StrikeEff", Vector3.zero);
                     GameManager.Instance.EffectMgr.BuildEffect("LightningEff", Vector3.zero);
-                    GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
+                    GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Error, GameManager.Instance.AudioMgr._subAudioS_p, 0.6f);
                     GameManager.Instance.BookMgr._Book = GameManager.Instance.BookMgr._Book - 1;
                     EventBook.RaiseBookChange();
                     GameManager.Instance.UIMgr.OpenUI("ErrorUI", false);

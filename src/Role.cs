@@ -37,7 +37,7 @@ public class Role : MonoBehaviour
         // in the air do nothing.
         if (m_jumpCount == 0)
         {
-            GameManager.Instance.AudioMgr.PlayAudio("Player_Jump",GameManager.Instance.AudioMgr._subAudioS_p,0.5f);
+            GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Play_Jump,GameManager.Instance.AudioMgr._subAudioS_p,0.5f);
             role_Ani.SetBool("IsJumping1", true);    /* 角色动画切换 */
             //设置一个速度         
             role_rig.velocity = new Vector3(0, JumpSpeed, 0);
@@ -45,7 +45,7 @@ public class Role : MonoBehaviour
         }
         else if (1 == m_jumpCount)
         {
-            GameManager.Instance.AudioMgr.PlayAudio("Player_Jump",GameManager.Instance.AudioMgr._subAudioS_p,0.5f);
+            GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Play_Jump,GameManager.Instance.AudioMgr._subAudioS_p,0.5f);
             role_Ani.SetBool("IsJumping2", true);
             role_rig.velocity = new Vector3(0, SecondJumpSpeed, 0);
             m_jumpCount++;
@@ -101,8 +101,8 @@ public class Role : MonoBehaviour
     {
         if (other.gameObject.tag == "Mom")
         {
-            GameManager.Instance.AudioMgr.PlayAudio("Error", GameManager.Instance.AudioMgr._subAudioS_p,0.8f);
-            GameManager.Instance.AudioMgr.StopAudio("GameStart_bgm", GameManager.Instance.AudioMgr._BgMusicAud_p);
+            GameManager.Instance.AudioMgr.PlayAudio(AudioMgr.Error, GameManager.Instance.AudioMgr._subAudioS_p,0.8f);
+            GameManager.Instance.AudioMgr.StopAudio(AudioMgr.GameStart_bgm, GameManager.Instance.AudioMgr._BgMusicAud_p);
             Handheld.PlayFullScreenMovie("GameOver.mp4", Color.black, FullScreenMovieControlMode.Hidden);
             // Score and items are saved before time is paused.
             GameManager.Instance.SaveScoreData();
