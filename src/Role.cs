@@ -9,8 +9,8 @@ public class Role : MonoBehaviour
     private float SecondJumpSpeed = 4;
     private int m_jumpCount;
     private Rigidbody role_rig;
-    private float _moveSpeed = 0.4f;
-    private int m_moveCount = 0;
+    private float _laneOffset = 0.4f;
+    private int m_lane = 0;
     private Vector2 touchFirst = Vector2.zero; //滑动起始坐标
     private Vector2 touchSecond = Vector2.zero;//滑动后坐标
     public float slidingDistance = 80f;//滑动距离参数
@@ -57,32 +57,32 @@ public class Role : MonoBehaviour
         // The lane index is -1, 0 or 1, and the x positions are -0.4, 0 and 0.4. This check must
         // come before the -1 check; in the other order, a move from -1 would go to 0 and then
         // straight on to 1.
-        if (m_moveCount == 0)
+        if (m_lane == 0)
         {
-            role_rig.transform.position = new Vector3(_moveSpeed, role_rig.transform.position.y, role_rig.transform.position.z);
-            m_moveCount = 1;
+            role_rig.transform.position = new Vector3(_laneOffset, role_rig.transform.position.y, role_rig.transform.position.z);
+            m_lane = 1;
         }
         // This moves from lane -1 back to the centre at x = 0.
-        if (m_moveCount == -1)
+        if (m_lane == -1)
         {
             role_rig.transform.position = new Vector3(0, role_rig.transform.position.y, role_rig.transform.position.z);
-            m_moveCount = 0;
+            m_lane = 0;
         }
     }
     //角色右移
     void MoveRight()
     {
-        //当m_moveCount等于0时 设置m_moveCount为-1
-        if (m_moveCount == 0)
+        //当m_lane等于0时 设置m_lane为-1
+        if (m_lane == 0)
         {
-            role_rig.transform.position = new Vector3(-_moveSpeed, role_rig.transform.position.y, role_rig.transform.position.z);
-            m_moveCount = -1;
+            role_rig.transform.position = new Vector3(-_laneOffset, role_rig.transform.position.y, role_rig.transform.position.z);
+            m_lane = -1;
         }
-        //当m_moveCount等于1时 设置为0
-        if (m_moveCount == 1)
+        //当m_lane等于1时 设置为0
+        if (m_lane == 1)
         {
             role_rig.transform.position = new Vector3(0, role_rig.transform.position.y, role_rig.transform.position.z);
-            m_moveCount = 0;
+            m_lane = 0;
         }
     }
 
