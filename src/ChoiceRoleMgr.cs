@@ -4,7 +4,7 @@ public class ChoiceRoleMgr : MonoBehaviour
 {
     private Transform _ChoiceRoleParent;
 
-    private GameObject _tempchoice;
+    private GameObject _showRolePrefab;
 
     private ChoiceRole _ch;
 
@@ -15,12 +15,12 @@ public class ChoiceRoleMgr : MonoBehaviour
     public void Inst()
     {
         _ChoiceRoleParent=transform.Find("ChoiceRoleParent");
-        _tempchoice=Resources.Load("Prefabs/ShowRole") as GameObject;
+        _showRolePrefab=Resources.Load("Prefabs/ShowRole") as GameObject;
     }
 
     public void BuildShowChoice()
     {
-        _choice=Instantiate(_tempchoice,_ChoiceRoleParent);
+        _choice=Instantiate(_showRolePrefab,_ChoiceRoleParent);
         // Resets the local transform so the display sits at the parent's origin at unit scale.
         _choice.transform.localPosition=Vector3.zero;
         _choice.transform.localScale=Vector3.one;
