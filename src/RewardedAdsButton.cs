@@ -47,6 +47,12 @@ public class RewardedAdsButton : MonoBehaviour, IUnityAdsListener
         Advertisement.Initialize(gameId, true);
     }
 
+    // The ad service is static and outlives this button, so the listener leaves with it.
+    void OnDestroy()
+    {
+        Advertisement.RemoveListener(this);
+    }
+
     //显示视频广告触发
     void ShowRewardedVideo()
     {

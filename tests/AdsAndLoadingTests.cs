@@ -19,6 +19,15 @@ public class AdsAndLoadingTests : GameTest
         Assert.Equal(100, Game.ScoreMgr._Score);
         Assert.Equal(new[] { "100" }, Texts("ScoreUI"));
         Assert.Equal(100, PlayerPrefs.GetInt("Score"));
+
+        // A rebuilt screen's button is the only one rewarded.
+        Game.UIMgr.DestroyUI("ChoiceRoleUI");
+        Engine.Step();
+        Game.UIMgr.OpenUI("ChoiceRoleUI", false);
+        Engine.Wait(0.5f);
+        Advertisement.ResultForTests = ShowResult.Finished;
+        Click("Ads");
+        Assert.Equal(200, Game.ScoreMgr._Score);
     }
 
     [Fact]

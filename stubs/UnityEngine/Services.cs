@@ -74,6 +74,8 @@ namespace UnityEngine.Advertisements
 
         public static void AddListener(IUnityAdsListener listener) => listeners.Add(listener);
 
+        public static void RemoveListener(IUnityAdsListener listener) => listeners.Remove(listener);
+
         public static void Initialize(string gameId, bool testMode)
         {
             initialized = true;
