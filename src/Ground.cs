@@ -15,7 +15,7 @@ public class Ground : MonoBehaviour
         // Wraps the tile 70 units forward so the ground loops endlessly.
         if(transform.position.z <=-35)
         {
-            transform.position=new Vector3(0,0,35);
+            transform.position+=new Vector3(0,0,70);
         }
     }
 }
