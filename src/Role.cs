@@ -140,7 +140,7 @@ public class Role : MonoBehaviour
             {
                 if (y > 0)
                 {
-                    MoveLeft();
+                    // A downward swipe has no action.
                 }
                 else
                 {

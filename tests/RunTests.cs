@@ -38,7 +38,7 @@ public class RunTests : GameTest
     public void SideSwipesChangeLaneUpToTheEdges()
     {
         var runner = StartRun();
-        foreach (var (swipe, x) in new[] { ("left", 0.4f), ("left", 0.4f), ("right", 0f), ("right", -0.4f), ("right", -0.4f), ("down", 0f), ("down", 0.4f) })
+        foreach (var (swipe, x) in new[] { ("left", 0.4f), ("left", 0.4f), ("right", 0f), ("right", -0.4f), ("right", -0.4f), ("down", -0.4f) })
         {
             Swipe(swipe);
             Assert.Equal(x, runner.transform.position.x);
