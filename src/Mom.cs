@@ -24,11 +24,15 @@ public class Mom : MonoBehaviour
             {
                 if (Jump)
                 {
-                    // MomJump flips the flag back to true, so the trigger is set on every frame an
-                    // obstacle stays within 0.6.
+                    // The flag comes back once the nearest obstacle is 0.6 or more away, so the
+                    // trigger is set once per obstacle.
                     Jump = !Jump;
                     MomJump();
                 }
+            }
+            else
+            {
+                Jump = true;
             }
         }
     }
@@ -36,6 +40,5 @@ public class Mom : MonoBehaviour
     void MomJump()
     {
         Mom_Ani.SetTrigger("isJump");
-        Jump = !Jump;
     }
 }
