@@ -66,7 +66,7 @@ public class RunTests : GameTest
         dragon.transform.position = new Vector3(0, 1, -14.99f);
         treat.transform.position = new Vector3(0, 0.3f, -9.99f);
         Engine.Step();
-        Assert.Equal(-34.99f - 2 * Engine.FrameTime + 70, ground.transform.position.z, 4);
+        Assert.Equal(new Vector3(0, 0, -34.99f - 2 * Engine.FrameTime + 70).ToString(), ground.transform.position.ToString());
         Assert.Equal(0, obstacle.transform.position.x);
         Assert.InRange(obstacle.transform.position.z, 7, 15);
         Assert.InRange(dragon.transform.position.x, -0.4f, 0.4f);
